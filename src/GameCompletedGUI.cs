@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class GameCompletedGUI : MonoBehaviour {
+
+	public UIButton uiButtonReview;
+
+	// Use this for initialization
+	void Start () 
+	{
+		// Records the mission start with deltaDNA, naming the mission after the loaded scene and
+		// flagging it as not a tutorial.
+		DeltaDNA.Singleton<DeltaDNA.DDNA>.Instance.RecordEvent("missionStarted", new DeltaDNA.EventBuilder()
+		                                                     .AddParam("isTutorial", false)
+		                                                     .AddParam("missionName", Application.loadedLevelName));
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// iOS, tvOS and Windows Phone use the native review request, and Android opens the store page
+	/// through a VIEW intent on the current activity.
+	/// </summary>
+	public void OnRateGame(){
+
+		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.tvOS || 
+		   Application.platform == RuntimePlatform.WP8Player){
+
+			OSCommunication.FireRequestReview();
+		}
+		else if(Application.platform == RuntimePlatform.Android){
+			AndroidJavaClass intentClass = new AndroidJavaClass("android.net.Uri");
+			AndroidJavaObject intentObject = intentClass.CallStatic<AndroidJavaObject>("parse", "market://details?id=com.normeza.nu.AsterMaze");
+			AndroidJavaClass intentClass2 = new AndroidJavaClass("android.content.Intent");
+			AndroidJavaObject intentObject2 = new AndroidJavaObject("android.content.Intent", intentClass2.GetStatic<string>("ACTION_VIEW"), intentObject );
+			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+			currentActivity.Call("startActivity",intentObject2);
+		}
+
+		// The flag is saved and the button hidden on every platform, including ones with neither
+		// review path.
+		PlayerPrefs.SetInt("ReviewProvided",1); PlayerPrefs.Save();
+		uiButtonReview.gameObject.SetActive(false);
+	}
+
+	public void OnMainMenu(){
+		Application.LoadLevel("MainMenu");
+	}
+
+}

@@ -1,0 +1,14 @@
+#pragma warning disable 0219
+
+using UnityEngine;
+
+/// <summary>
+/// Runs in edit mode as well, not only during play.
+/// </summary>
+[ExecuteInEditMode]
+public class xARMProxy : MonoBehaviour
+{
+  public xARMProxy ()
+  {
+  }
+}
