@@ -29,6 +29,7 @@ public class MainMenuGUIHandler : MonoBehaviour {
 		
 		GetAudioSettings ();
 		
+		StartCoroutine ("GetAlertUpdatesCo");
 	}
 	
 	// Update is called once per frame
