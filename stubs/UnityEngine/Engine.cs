@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine {
 
 	public static class Engine {
-		public class Invocation {
+		internal class Invocation {
 			public MonoBehaviour target;
 			public string method;
 			public float time;
