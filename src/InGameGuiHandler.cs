@@ -79,6 +79,12 @@ public class InGameGuiHandler : MonoBehaviour {
 		bannerViewTop.Hide();
 		bannerViewBottom.Hide();
 	}
+
+	// Leaving the scene frees both banners, as Start makes new ones on each load.
+	void OnDestroy () {
+		bannerViewTop.Destroy();
+		bannerViewBottom.Destroy();
+	}
 	
 	// Update is called once per frame
 	void Update () {

@@ -52,7 +52,7 @@ public class MainMenuGUIHandler : MonoBehaviour {
 			else if(uiPanelLevelSelect.gameObject.activeInHierarchy){
 				OnCloseLevelSelector();
 			}
-			else if(uiPanelMoreGames.gameObject.activeInHierarchy){
+			else if(uiPanelMoreGames.gameObject.activeInHierarchy || uiPanelMoreGamesAndroid.gameObject.activeInHierarchy){
 				OnCloseMoreGames();
 			}
 			
@@ -115,10 +115,12 @@ public class MainMenuGUIHandler : MonoBehaviour {
 	public void OnUpdate(){
 		Application.OpenURL (updateURL);
 		HideAllPanels ();
+		uiPanelMainMenu.gameObject.SetActive (true);
 	}
 	
 	public void OnUpdateNotNow(){
 		HideAllPanels ();
+		uiPanelMainMenu.gameObject.SetActive (true);
 	}
 	
 	public void OnOpenRateGame(){

@@ -21,7 +21,7 @@ public class PlayerInput : MonoBehaviour {
 		// rotation toward -1, and the left half toward +1.
 		if (Input.GetAxis("Horizontal") == 0.0f && Input.touchCount>0) {
 			Touch touch = Input.GetTouch(0);
-			if(touch.phase != TouchPhase.Canceled || (Input.GetTouch(0).phase != TouchPhase.Ended)){
+			if(touch.phase != TouchPhase.Canceled && (Input.GetTouch(0).phase != TouchPhase.Ended)){
 				
 				
 				if(Input.GetTouch(0).position.x > Screen.width * 0.5f){

@@ -68,10 +68,6 @@ public class ShipCollission : MonoBehaviour {
 					
 					gameObjectScrap.transform.localScale = new Vector3 (Random.Range (0.3f, 0.1f), Random.Range (0.9f, 0.2f), Random.Range (0.7f, 0.4f));
 					
-					// The angle advances twice per scrap, 36° each time. Over 20 scraps this
-					// covers 720°, so the scraps fly in 10 distinct directions.
-					rotationAngle += rotationStep;
-					
 					scrapForce = Random.Range (1.0f,2.0f);
 					rigidBodyScrap.AddForceAtPosition (new Vector2 (Mathf.Sin (rotationAngle * Mathf.Deg2Rad), Mathf.Cos (rotationAngle * Mathf.Deg2Rad)) * force * scrapForce, gameObjectScrap.transform.position);
 					

@@ -63,10 +63,11 @@ public class JobTests {
 		Assert.Contains ("Panel UpdatePanel", shows[0]);
 		Assert.DoesNotContain ("Panel MainMenuPanel", shows[0]);
 		Assert.Contains ("Opens URL https://example.com/update", output);
-		Assert.DoesNotContain ("Panel", shows[1]);
+		Assert.Contains ("Panel MainMenuPanel", shows[1]);
 
 		string notNow = Run (Folder (), Menu + "click GUI OnUpdateNotNow\nshow", "--update", "1.0.4|http://example.com/update");
-		Assert.DoesNotContain ("Panel", Shows (notNow)[0]);
+		Assert.DoesNotContain ("Panel UpdatePanel", Shows (notNow)[0]);
+		Assert.Contains ("Panel MainMenuPanel", Shows (notNow)[0]);
 		Assert.DoesNotContain ("Opens URL", notNow);
 		Assert.Contains ("Panel MainMenuPanel", Run (Folder (), Menu + "show"));
 	}
@@ -189,7 +190,7 @@ public class JobTests {
 		Assert.Equal (1, Count (output, "AdMob interstitial shows"));
 		Assert.True (output.IndexOf ("AdMob interstitial shows") < output.IndexOf ("missionName=Square"));
 		Assert.Equal (1, Count (output, "Unity Ads shows an ad"));
-		Assert.Matches ("Unity Ads shows an ad\n[^\n]*\n[^\n]*\ndeltaDNA event missionStarted isTutorial=False missionName=Timing_is_everything", output);
+		Assert.Matches ("Unity Ads shows an ad\n([^\n]*\n){4}deltaDNA event missionStarted isTutorial=False missionName=Timing_is_everything", output);
 		Assert.Equal (2, Count (output, "missionStarted isTutorial=False missionName=Timing_is_everything"));
 		Assert.StartsWith ("Scene MainMenu", Shows (output)[0]);
 	}
@@ -235,6 +236,7 @@ public class JobTests {
 		Assert.Contains ("Native side: ShowAds\nNative side: MoveAdsBottom", output);
 		Assert.Contains ("AdMob banner Bottom loads\nAdMob banner Top loads\nAdMob banner Top hides", output);
 		Assert.DoesNotContain ("Bottom hides", output);
+		Assert.Contains ("AdMob banner Top destroyed\nAdMob banner Bottom destroyed", Run (Folder (2), Level (2) + "click GUI OnRestartLevel\nwait 0.1"));
 	}
 
 	[Fact]

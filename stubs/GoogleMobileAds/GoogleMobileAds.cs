@@ -36,6 +36,7 @@ namespace GoogleMobileAds.Api {
 
 		public void Show () { Debug.Log ("AdMob banner " + position + " shows"); }
 		public void Hide () { Debug.Log ("AdMob banner " + position + " hides"); }
+		public void Destroy () { Debug.Log ("AdMob banner " + position + " destroyed"); }
 	}
 
 	public class InterstitialAd {

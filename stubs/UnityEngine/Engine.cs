@@ -41,7 +41,7 @@ namespace UnityEngine {
 			}
 		}
 
-		// One frame of 1/60 s: the pending scene, Start, FixedUpdate, physics, Update, Invokes, coroutines, LateUpdate, then Destroy.
+		// One frame of 1/60 s: the pending scene, Start, FixedUpdate, physics, Update, Invokes, coroutines, LateUpdate, then Destroy and OnDestroy.
 		public static void Frame () {
 			if (SceneManager.pending != null) {
 				destroyed.AddRange (objects);
@@ -84,6 +84,9 @@ namespace UnityEngine {
 				Object o = destroyed[0];
 				destroyed.RemoveAt (0);
 				if (o is GameObject g) {
+					foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour> ().Where (b => b.started && !b.destroyed)) {
+						Method (b, "OnDestroy")?.Invoke (b, null);
+					}
 					g.components.ForEach (c => c.destroyed = true);
 					destroyed.AddRange (g.children);
 					objects.Remove (g);
