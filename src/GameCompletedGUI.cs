@@ -31,13 +31,13 @@ public class GameCompletedGUI : MonoBehaviour {
 			OSCommunication.FireRequestReview();
 		}
 		else if(Application.platform == RuntimePlatform.Android){
-			AndroidJavaClass intentClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject intentObject = intentClass.CallStatic<AndroidJavaObject>("parse", "market://details?id=com.normeza.nu.AsterMaze");
-			AndroidJavaClass intentClass2 = new AndroidJavaClass("android.content.Intent");
-			AndroidJavaObject intentObject2 = new AndroidJavaObject("android.content.Intent", intentClass2.GetStatic<string>("ACTION_VIEW"), intentObject );
+			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "market://details?id=com.normeza.nu.AsterMaze");
+			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", intentClass.GetStatic<string>("ACTION_VIEW"), uriObject );
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-			currentActivity.Call("startActivity",intentObject2);
+			currentActivity.Call("startActivity",intentObject);
 		}
 
 		// The flag is saved and the button hidden on every platform, including ones with neither
