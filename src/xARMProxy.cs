@@ -1,5 +1,3 @@
-#pragma warning disable 0219
-
 using UnityEngine;
 
 /// <summary>
@@ -8,7 +6,4 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class xARMProxy : MonoBehaviour
 {
-  public xARMProxy ()
-  {
-  }
 }
