@@ -51,7 +51,7 @@ public class ShipCollission : MonoBehaviour {
 			int numberOfScraps = 20;
 			float rotationAngle = 0;
 			// 20 scraps spaced 18° apart.
-			float rotationStep = (float)360/(float)numberOfScraps;
+			float rotationStep = 360f/numberOfScraps;
 			int force = 100;
 			
 			float scrapForce = 1.0f;

@@ -28,10 +28,6 @@ public static class Utils {
 			"Merlin", "Hollywood", "Sundown", "Chipper", "Ghostrider", "Voodoo", "Charlie", "Blade", "TEX", "Rat", "Tombstone",
 			"Wizard", "Heater" };
 		
-		string callSign = string.Empty;
-		
-		callSign = possibleNames[Random.Range(0, possibleNames.Length)];
-		
-		return callSign;
+		return possibleNames[Random.Range(0, possibleNames.Length)];
 	}
 }
