@@ -9,7 +9,7 @@ public class GameCompletedGUI : MonoBehaviour {
 	{
 		// Records the mission start with deltaDNA, naming the mission after the loaded scene and
 		// flagging it as not a tutorial.
-		DeltaDNA.Singleton<DeltaDNA.DDNA>.Instance.RecordEvent("missionStarted", new DeltaDNA.EventBuilder()
+		DeltaDNA.DDNA.Instance.RecordEvent("missionStarted", new DeltaDNA.EventBuilder()
 		                                                     .AddParam("isTutorial", false)
 		                                                     .AddParam("missionName", Application.loadedLevelName));
 	}
