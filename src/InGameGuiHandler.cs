@@ -244,8 +244,6 @@ public class InGameGuiHandler : MonoBehaviour {
 						
 					}
 					else{ // If google ad not loaded yet, show unity ad instead and prepare again new google ad
-						// Falls back to a Unity ad when the AdMob interstitial is not loaded, and
-						// asks AdMob for a fresh one for later.
 						if(UnityEngine.Advertisements.Advertisement.IsReady()){
 						
 							HideAdmobAds();
