@@ -18,15 +18,15 @@ public static class Levels {
 	/// </summary>
 	public static int GetLevelNumber(string levelName){
 		
-		int val = -1;
+		int levelNumber = -1;
 		
 		for (int i = 0; i < levelNames.Length; i++) {
 			if(levelName == levelNames[i]){
-				val = i;
+				levelNumber = i;
 			}
 		}
 		
-		return val;
+		return levelNumber;
 	}
 	
 	
